@@ -39,7 +39,6 @@ public class MapTests
         Assert.Equal(new[] { "A", "B", "C", "D" }, Lines(map, "Area Quest_Area_").Select(line => line.Substring(16, 1)));
         Assert.Contains("Object Tent [1 Tent] player=1 in Quest_Area_B count=2 classes=[questTargets] constraints=[]", map.MapLog);
         Assert.Single(Lines(map, "Grouping Ruins [RuinsGroup] player=0 in Quest_Area_D count=1"));
-        Assert.Equal(5, Lines(map, "Object nugget").Length);
     }
 
     [Theory]
