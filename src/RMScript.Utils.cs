@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Math = System.Math;
 
 public partial class RMScript : RandomMap
 {

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 // Regions of the terrain picker's data; each has its animals in RMScript.animalList.
 public enum TerrainPickerRegionType
 {

@@ -46,7 +46,7 @@ public class TerrainMaxDistanceConstraint : Constraint
 public abstract class MapItem
 {
     internal readonly string Name;
-    private readonly RandomMap m_Map = RandomMap.Current;
+    internal readonly RandomMap Map = RandomMap.Current;
     private readonly string m_Kind;
     private readonly List<string> m_Settings = new List<string>();
     private readonly List<string> m_Classes = new List<string>();
@@ -58,17 +58,17 @@ public abstract class MapItem
         Name = name;
     }
 
-    internal RandomMap Map { get { return m_Map; } }
-
     public void AddToClass(Class c) { m_Classes.Add(c.Name); }
     public void AddConstraint(Constraint c) { m_Constraints.Add(c.Name); }
+
+    protected static string At(float x, float z) { return "at (" + RandomMap.Num(x) + ", " + RandomMap.Num(z) + ")"; }
 
     protected void Set(string key, object value) { m_Settings.Add(key + "=" + value); }
 
     protected void Log(string what)
     {
         string settings = m_Settings.Count > 0 ? " " + string.Join(" ", m_Settings) : "";
-        m_Map.Log(m_Kind + " " + Name + " " + what + settings
+        Map.Log(m_Kind + " " + Name + " " + what + settings
             + " classes=[" + string.Join(", ", m_Classes) + "] constraints=[" + string.Join(", ", m_Constraints) + "]");
     }
 }
@@ -86,7 +86,7 @@ public class Area : MapItem
         m_MaxSize = max;
     }
 
-    public void SetLocation(float x, float z) { m_Place = "at (" + RandomMap.Num(x) + ", " + RandomMap.Num(z) + ")"; }
+    public void SetLocation(float x, float z) { m_Place = At(x, z); }
     public void SetToPlayerLoc(int player) { m_Place = "at player " + player; }
     public void SetAsPlayersArea(int player) { Set("player", player); }
     public void SetTerrainType(string terrain) { Set("terrain", terrain); }
@@ -147,7 +147,7 @@ public class ObjectDef : Placement
 
     public void PlaceAtLoc(int player, float x, float z, int count)
     {
-        Place(player, "at (" + RandomMap.Num(x) + ", " + RandomMap.Num(z) + ")", count);
+        Place(player, At(x, z), count);
     }
 }
 
