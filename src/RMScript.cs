@@ -62,80 +62,77 @@ public partial class RMScript : RandomMap {
 			// returned set.
 			Area a = FindArea(parentArea);
 			if (a != null) {
-				int assignTo = ExternObjGetTeam(i);
+				int teamID = ExternObjGetTeam(i);
 				// Negative team values skip the object entirely.
-				if (assignTo >= 0) {
-					int teamID = assignTo;
-					if (teamID >= 0) {
-						string protoName = ExternObjGetData(i);
-						// Objects with empty data are skipped and not recorded.
-						if (protoName != "") {
-							List<Constraint> questTargetConstraints = null;
-							// Stays null when the area has no registered quest constraints, and
-							// then no constraints are added.
-							mQuestTargetConstraints.TryGetValue(parentArea, out questTargetConstraints);
+				if (teamID >= 0) {
+					string protoName = ExternObjGetData(i);
+					// Objects with empty data are skipped and not recorded.
+					if (protoName != "") {
+						List<Constraint> questTargetConstraints = null;
+						// Stays null when the area has no registered quest constraints, and
+						// then no constraints are added.
+						mQuestTargetConstraints.TryGetValue(parentArea, out questTargetConstraints);
 
-							bool forceToCenter = ExternObjGetForceToCenter(i);
-							if (forceToCenter == false) {
-								// Only consulted when the object itself does not force centring.
-								// TryGetValue leaves false when the area has no entry.
-								mQuestTargetPlaceAtCenter.TryGetValue(parentArea, out forceToCenter);
-							}
+						bool forceToCenter = ExternObjGetForceToCenter(i);
+						if (forceToCenter == false) {
+							// Only consulted when the object itself does not force centring.
+							// TryGetValue leaves false when the area has no entry.
+							mQuestTargetPlaceAtCenter.TryGetValue(parentArea, out forceToCenter);
+						}
 
-							string exobType = ExternObjGetType(i);
-							string exobName = ExternObjGetName(i);
-							if (exobType == "proto") {
-								ObjectDef m_objectDef = new ObjectDef(exobName);
-								// Dictionary.Add throws on a repeated name, so each external
-								// object name must be unique within its type. The entry is
-								// recorded even when the count is zero or AddItem fails.
-								objSet.ObjectList.Add(exobName, m_objectDef);
-								int num = ExternObjGetCount(i);
-								if (num > 0) {
-									if (ExternObjGetUseQuestTargetIndicator(i)) {
-										m_objectDef.SetQuestTargetIndicator("Effects\\GamePlay\\Highlight\\Highlight.xml");
-									}
-
-                                    if (m_objectDef.AddItem(protoName, 1, clusterDistance)) {
-									    if (questTargetClass != null){
-										    m_objectDef.AddToClass(questTargetClass);
-									    }
-									    if (questTargetConstraints != null) {
-										    foreach (Constraint localConstraint in questTargetConstraints) {
-											    m_objectDef.AddConstraint(localConstraint);
-										    }
-									    }
-									    if (forceToCenter == true) {
-										    m_objectDef.PlaceAtAreaLoc(teamID, a, num);
-									    } else {
-										    m_objectDef.PlaceInArea(teamID, a, num);
-									    }
-                                    }
+						string exobType = ExternObjGetType(i);
+						string exobName = ExternObjGetName(i);
+						if (exobType == "proto") {
+							ObjectDef objectDef = new ObjectDef(exobName);
+							// Dictionary.Add throws on a repeated name, so each external
+							// object name must be unique within its type. The entry is
+							// recorded even when the count is zero or AddItem fails.
+							objSet.ObjectList.Add(exobName, objectDef);
+							int num = ExternObjGetCount(i);
+							if (num > 0) {
+								if (ExternObjGetUseQuestTargetIndicator(i)) {
+									objectDef.SetQuestTargetIndicator("Effects\\GamePlay\\Highlight\\Highlight.xml");
 								}
-							} else if (exobType == "group") {
-								Grouping g = new Grouping(exobName, protoName);
-								// Groups may be placed partly off the map.
-								g.SetGroupingPlaceOffMapOK(true);
-								objSet.GroupingList.Add(exobName, g);
-								int num = ExternObjGetCount(i);
-								if (num > 0) {
-									if (questTargetClass != null) {
-										g.AddToClass(questTargetClass);
-									}
-									GroupingRotationType rotType = ExternObjGetGroupingRotationType(i);
-									g.SetRotationType(rotType);
-									bool rotOrient = ExternObjGetGroupingRotateUnitOrientations(i);
-									g.SetRotateUnitOrientations(rotOrient);
-									if (questTargetConstraints != null) {
+
+                                if (objectDef.AddItem(protoName, 1, clusterDistance)) {
+								    if (questTargetClass != null){
+									    objectDef.AddToClass(questTargetClass);
+								    }
+								    if (questTargetConstraints != null) {
 									    foreach (Constraint localConstraint in questTargetConstraints) {
-											    g.AddConstraint(localConstraint);
-										    }
-									}
-									if (forceToCenter == true) {
-										g.PlaceAtAreaLoc(teamID, a, num);
-									} else {
-										g.PlaceInArea(teamID, a, num);
-									}
+										    objectDef.AddConstraint(localConstraint);
+									    }
+								    }
+								    if (forceToCenter == true) {
+									    objectDef.PlaceAtAreaLoc(teamID, a, num);
+								    } else {
+									    objectDef.PlaceInArea(teamID, a, num);
+								    }
+                                }
+							}
+						} else if (exobType == "group") {
+							Grouping g = new Grouping(exobName, protoName);
+							// Groups may be placed partly off the map.
+							g.SetGroupingPlaceOffMapOK(true);
+							objSet.GroupingList.Add(exobName, g);
+							int num = ExternObjGetCount(i);
+							if (num > 0) {
+								if (questTargetClass != null) {
+									g.AddToClass(questTargetClass);
+								}
+								GroupingRotationType rotType = ExternObjGetGroupingRotationType(i);
+								g.SetRotationType(rotType);
+								bool rotOrient = ExternObjGetGroupingRotateUnitOrientations(i);
+								g.SetRotateUnitOrientations(rotOrient);
+								if (questTargetConstraints != null) {
+								    foreach (Constraint localConstraint in questTargetConstraints) {
+										    g.AddConstraint(localConstraint);
+									    }
+								}
+								if (forceToCenter == true) {
+									g.PlaceAtAreaLoc(teamID, a, num);
+								} else {
+									g.PlaceInArea(teamID, a, num);
 								}
 							}
 						}
