@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Math = System.Math;
-
-#region Converted RM Class
 
 public partial class RMScript : RandomMap
 {
@@ -76,11 +73,6 @@ public partial class RMScript : RandomMap
 
     #endregion RM variables
 
-    #region RM private functions
-
-    #region Unconverted RMXs
-
-    // TriggerEffect_AICreateDefendPlan(int armyPlayerID, int armyID, string strPlanName, string strPos, float engageRange, int evaluationFrequency, float gatherDist)
     public void TriggerEffect_AICreateDefendPlan(int armyPlayerID, int armyID, string strPlanName, string strPos,
         float engageRange, int evaluationFrequency, float gatherDist)
     {
@@ -385,10 +377,6 @@ public partial class RMScript : RandomMap
         SetTriggerEffectParam("Filename", filename, false);
     }
 
-    #endregion Unconverted RMXs
-
-    #endregion RM private functions
-
     public override void Main()
     {
         // Utils
@@ -689,5 +677,3 @@ public partial class RMScript : RandomMap
         GenerateNuggets(m_MapSize, playerClass, questTargetClass, playerLandformClassCliff, false);
     }
 }
-
-#endregion Converted RM Class
